@@ -27,7 +27,7 @@ namespace UnityEngine.Networking
         public AsyncOperation SendWebRequest()
         {
             AsyncOperation operation = new AsyncOperation();
-            Task.Run(() =>
+            operation.task = Task.Run(() =>
             {
                 try
                 {
@@ -37,7 +37,6 @@ namespace UnityEngine.Networking
                 {
                     isNetworkError = true;
                 }
-                operation.isDone = true;
             });
             return operation;
         }

@@ -125,7 +125,9 @@ namespace UnityEngine
 
     public class AsyncOperation
     {
-        public bool isDone { get; internal set; }
+        internal System.Threading.Tasks.Task task;
+
+        public bool isDone => task.IsCompleted;
     }
 
     /// <summary>
