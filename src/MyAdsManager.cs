@@ -47,7 +47,7 @@ namespace UnityEngine.UI
             cnMap.Add("Aiming Tip ON", "瞄准提示打开");
             cnMap.Add("Left Hand", "左手");
             cnMap.Add("Barrel", "枪管");
-            cnMap.Add("Buy", "");
+            cnMap.Add("Buy", "购买");
             cnMap.Add("EQUIP", "装备");
             cnMap.Add("Unlock now!", "立即解锁！");
 
@@ -164,7 +164,7 @@ namespace UnityEngine.UI
             cnMap.Add("Triple Kill!","三杀!");
             
             cnMap.Add("No","不了");
-            cnMap.Add("Thanks","");
+            cnMap.Add("Thanks","谢谢");
             cnMap.Add("Maximum","上限");
 
 
@@ -360,6 +360,7 @@ namespace UnityEngine.UI
             // tried.
             if (!www.isHttpError && !www.isNetworkError)
                 selnonoLogo = downloadTexture.texture;
+            www.Dispose();
             
             www = new UnityWebRequest(Application.streamingAssetsPath + "/flat_promo_4_no_blood.png", UnityWebRequest.kHttpVerbGET);
             downloadTexture = new DownloadHandlerTexture(true);
@@ -368,6 +369,7 @@ namespace UnityEngine.UI
 
             if (!www.isHttpError && !www.isNetworkError)
                 flatPromo = downloadTexture.texture;
+            www.Dispose();
             
             www = new UnityWebRequest(Application.streamingAssetsPath + "/gunners_promo_1024x500.png", UnityWebRequest.kHttpVerbGET);
             downloadTexture = new DownloadHandlerTexture(true);
@@ -376,6 +378,7 @@ namespace UnityEngine.UI
                                     
             if (!www.isHttpError && !www.isNetworkError)
                 gunnerPromo = downloadTexture.texture;
+            www.Dispose();
             
             www = new UnityWebRequest(Application.streamingAssetsPath + "/sactx-2048x2048-Crunch-UI-b840ec6b_d1.png", UnityWebRequest.kHttpVerbGET);
             downloadTexture = new DownloadHandlerTexture(true);
@@ -384,6 +387,7 @@ namespace UnityEngine.UI
             
             if (!www.isHttpError && !www.isNetworkError)
                 sactxd1 = downloadTexture.texture;
+            www.Dispose();
             
             www = new UnityWebRequest(Application.streamingAssetsPath + "/sactx-2048x2048-Crunch-UI-b840ec6b_d2.png", UnityWebRequest.kHttpVerbGET);
             downloadTexture = new DownloadHandlerTexture(true);
@@ -392,6 +396,7 @@ namespace UnityEngine.UI
             
             if (!www.isHttpError && !www.isNetworkError)
                 sactxd2 = downloadTexture.texture;
+            www.Dispose();
 
             www = new UnityWebRequest(Application.streamingAssetsPath + "/sactx-2048x2048-Crunch-UI-b840ec6b_d3.png", UnityWebRequest.kHttpVerbGET);
             downloadTexture = new DownloadHandlerTexture(true);
@@ -400,6 +405,7 @@ namespace UnityEngine.UI
             
             if (!www.isHttpError && !www.isNetworkError)
                 sactxd3 = downloadTexture.texture;
+            www.Dispose();
             
             www = new UnityWebRequest(Application.streamingAssetsPath + "/sactx-2048x2048-Crunch-UI-b840ec6b_d4.png", UnityWebRequest.kHttpVerbGET);
             downloadTexture = new DownloadHandlerTexture(true);
@@ -408,6 +414,7 @@ namespace UnityEngine.UI
             
             if (!www.isHttpError && !www.isNetworkError)
                 sactxd4 = downloadTexture.texture;
+            www.Dispose();
 
             www = new UnityWebRequest(Application.streamingAssetsPath + "/TheCatapult2_promo_512_2.png", UnityWebRequest.kHttpVerbGET);
             downloadTexture = new DownloadHandlerTexture(true);
@@ -416,6 +423,7 @@ namespace UnityEngine.UI
             
             if (!www.isHttpError && !www.isNetworkError)
                 cata2 = downloadTexture.texture;
+            www.Dispose();
 
             www = new UnityWebRequest(Application.streamingAssetsPath + "/TNT_old.png", UnityWebRequest.kHttpVerbGET);
             downloadTexture = new DownloadHandlerTexture(true);
@@ -424,6 +432,7 @@ namespace UnityEngine.UI
             
             if (!www.isHttpError && !www.isNetworkError)
                 tntOld = downloadTexture.texture;
+            www.Dispose();
 
             www = new UnityWebRequest(Application.streamingAssetsPath + "/tutorialHands.png", UnityWebRequest.kHttpVerbGET);
             downloadTexture = new DownloadHandlerTexture(true);
@@ -432,6 +441,7 @@ namespace UnityEngine.UI
             
             if (!www.isHttpError && !www.isNetworkError)
                 tutorialHands = downloadTexture.texture;                                                                                                                
+            www.Dispose();
         }    
     }
 }

@@ -7,7 +7,7 @@ using StbImageSharp;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         public const string kHttpVerbGET = "GET";
 
@@ -39,6 +39,15 @@ namespace UnityEngine.Networking
                 }
             });
             return operation;
+        }
+
+        /// <summary>
+        /// Nothing native is held here: the read bytes are simply let go.
+        /// </summary>
+        public void Dispose()
+        {
+            if (null != downloadHandler)
+                downloadHandler.data = null;
         }
     }
 

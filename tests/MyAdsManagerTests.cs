@@ -55,6 +55,7 @@ public class MyAdsManagerTests
     {
         Assert.Equal("商店", Translated("Shop"));
         Assert.Equal("精准：", Translated("Accuracy:"));
+        Assert.Equal("购买", Translated("Buy"));
         Assert.Equal("shop", Translated("shop"));
         Assert.Equal("观看广告 立即复活", Translated("Watch ad and continue"));
     }
